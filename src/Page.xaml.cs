@@ -90,7 +90,7 @@ namespace dsudoku
 
             cur_num = "1";
             ptime = new DispatcherTimer();
-            // One-shot timer: ptime_Tick stops it at once, so each cell click triggers a single
+            // One-shot timer: ptime_Tick stops it at once, so each digit written triggers a single
             // completion check shortly afterwards.
             ptime.Interval = TimeSpan.FromMilliseconds(10);
             ptime.Tick += new EventHandler(ptime_Tick);
@@ -237,14 +237,13 @@ namespace dsudoku
             new_puzzle();
         }
         /// <summary>
-        /// Adds one second per tick. TimeSpan.Minutes only goes up to 59, so the display wraps
-        /// after an hour.
+        /// Adds one second per tick.
         /// </summary>
         void clk_Tick(object sender, EventArgs e)
         {
             
             curtime = curtime.Add(new TimeSpan(0, 0, 1));
-            clock1.Text = string.Format("{0:00}:{1:00}", curtime.Minutes, curtime.Seconds);
+            clock1.Text = string.Format("{0:00}:{1:00}", (int)curtime.TotalMinutes, curtime.Seconds);
         }
 
         /// <summary>
@@ -403,7 +402,6 @@ namespace dsudoku
             numsel.HorizontalOffset = (double)(sender as Button).GetValue(Canvas.LeftProperty) - 32;
             numsel.VerticalOffset = (double)(sender as Button).GetValue(Canvas.TopProperty) - 32;
             open_numsel();
-            ptime.Start();
         }
 
         /// <summary>
@@ -477,6 +475,7 @@ namespace dsudoku
         {
             tmp_but.Content = Convert.ToString(n);
             numsel.IsOpen = false;
+            ptime.Start();
         }
 
         private void nine1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -745,10 +744,6 @@ namespace dsudoku
             resume.Visibility = Visibility.Visible;
             dev1.Visibility = Visibility.Visible;
             dev2.Visibility = Visibility.Visible;
-            // Offsets the 10 pixels Image_MouseEnter added, since the icon is hidden while the
-            // pointer is still over it.
-            pause1.Height = pause1.Height - 10;
-            pause1.Width = pause1.Width - 10;
             clk.Stop();
         }
 
