@@ -202,6 +202,7 @@ namespace dsudoku
                         eque[i] = sr.ReadLine();
                         eans[i] = sr.ReadLine();
                     }
+                    sr.Close();
 
                 //RESOURCE STREAM MEDIUM 1
         
@@ -212,6 +213,7 @@ namespace dsudoku
                         mque[i] = sr.ReadLine();
                         mans[i] = sr.ReadLine();
                     }
+                    sr.Close();
 
                 //RESOURCE STREAM HARD 2
         
@@ -222,6 +224,7 @@ namespace dsudoku
                         hque[i] = sr.ReadLine();
                         hans[i] = sr.ReadLine();
                     }
+                    sr.Close();
 
                 //RESOURCE STREAM VERY HARD 3
                     
@@ -232,6 +235,7 @@ namespace dsudoku
                         vque[i] = sr.ReadLine();
                         vans[i] = sr.ReadLine();
                     }
+                    sr.Close();
 
             // Runs only after the grid and all four levels are loaded, since it reads both.
             new_puzzle();
