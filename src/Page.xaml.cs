@@ -146,7 +146,7 @@ namespace dsudoku
                     // Adds a 2-pixel gap before rows 4 and 7 so the 3x3 boxes stand apart; columns
                     // get the same treatment below.
                     if (i == 4 || i == 7)
-                        top1 = Convert.ToInt16(top1 + 2);
+                        top1 = top1 + 2;
 
                     // Reset per row so the column gaps do not pile up from row to row.
                     left1 = 9;
@@ -158,14 +158,14 @@ namespace dsudoku
                         
                         if (j == 4 || j == 7)
                         {
-                            left1 = Convert.ToInt16(left1 + 2);
+                            left1 = left1 + 2;
                         }
 
                         // Cells sit on a 37-pixel pitch with 35-pixel buttons. For example, cell
                         // (1,1) is at top 37+35=72 and left 37+9=46, while row 4 is at top
                         // 4*37+37=185 after the gap.
-                        y1 = Convert.ToInt16(i * 37 + top1);
-                        x1 = Convert.ToInt16(j * 37 + left1);
+                        y1 = i * 37 + top1;
+                        x1 = j * 37 + left1;
 
                         but1[i, j] = new Button();
                         but1[i, j].Height  = 35;
@@ -395,7 +395,6 @@ namespace dsudoku
         private void Page_Click(object sender, RoutedEventArgs e)
         {
 
-            tmp_but = new Button();
             tmp_but = sender as Button;
             // The snapshot is taken before the cell is blanked, so undo brings back the previous
             // digit.
