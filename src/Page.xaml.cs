@@ -474,7 +474,7 @@ namespace dsudoku
         /// <summary>
         /// Writes digit n into the cell that opened the popup and closes it.
         /// </summary>
-        void remove_image(Object sender, short n)
+        void write_digit(Object sender, short n)
         {
             tmp_but.Content = Convert.ToString(n);
             numsel.IsOpen = false;
@@ -484,7 +484,7 @@ namespace dsudoku
         private void nine1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "9";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void nine1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -501,7 +501,7 @@ namespace dsudoku
         private void eight1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "8";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void eight1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -518,7 +518,7 @@ namespace dsudoku
         private void seven1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "7";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void seven1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -535,7 +535,7 @@ namespace dsudoku
         private void six1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "6";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void six1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -552,7 +552,7 @@ namespace dsudoku
         private void five1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "5";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void five1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -569,7 +569,7 @@ namespace dsudoku
         private void four1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "4";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void four1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -586,7 +586,7 @@ namespace dsudoku
         private void three1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "3";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void three1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -604,7 +604,7 @@ namespace dsudoku
         private void two1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "2";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void two1_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -621,7 +621,7 @@ namespace dsudoku
         private void one1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             cur_num = "1";
-            remove_image(sender, Convert.ToInt16(cur_num));
+            write_digit(sender, Convert.ToInt16(cur_num));
         }
         private void one1_MouseLeave(object sender, MouseEventArgs e)
         {
